@@ -74,6 +74,7 @@ public class GamePlayManager : MonoBehaviour
 		// The camera follows whichever bus was just activated; this must come after the bus is
 		// enabled and placed.
 		FindObjectOfType<RCC_Camera>().playerCar = Buses[GameManager.instance.selectedBus + 1].transform;
+		ChangeCam();
 
 
 		if (!PlayerPrefs.HasKey("Ads Removed"))

@@ -26,7 +26,7 @@ public class MenuScript : MonoBehaviour
 
     public void ShowSettings()
     {
-
+        NavigationMenu.instance.Settings();
     }
 
     public void MoreByUs ()
