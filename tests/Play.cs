@@ -32,7 +32,7 @@ public abstract class Play
 	protected static void Open(string scene = "Menu", int level = 1, int bus = 0, bool ads = true)
 	{
 		Engine.Start("Menu");
-		Find<GambitADS>().gameObject.SetActive(ads);
+		Find<GambitADS>().enabled = ads;
 		GameManager.instance.levelToLoad = level;
 		GameManager.instance.selectedBus = bus;
 		if (scene != "Menu")
