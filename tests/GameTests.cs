@@ -193,6 +193,7 @@ public class GameTests : Play
 	}
 
 	[Theory]
+	[InlineData("Menu", "NavigationMenu")]
 	[InlineData("Bus Selection", "MoveBus")]
 	[InlineData("Game", "NavigationGamePlay")]
 	public void BlurEasesInAndOut(string scene, string owner)
@@ -200,7 +201,8 @@ public class GameTests : Play
 		Open(scene);
 		Call(owner + ".DoBlur");
 		Run(2);
-		Material blur = (Material)typeof(GamePlayManager).Assembly.GetType(owner).GetField("blurMat").GetValue(Object.FindObjectOfType(typeof(GamePlayManager).Assembly.GetType(owner)));
+		Object target = Object.FindObjectOfType(typeof(GamePlayManager).Assembly.GetType(owner));
+		Material blur = (Material)target.GetType().GetField("blurMat").GetValue(target);
 		Assert.InRange(blur.GetFloat("_Size"), 3.4f, 3.5f);
 		Call(owner + ".DoUnblur");
 		Run(2);
