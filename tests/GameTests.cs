@@ -201,7 +201,7 @@ public class GameTests : Play
 		Open(scene);
 		Call(owner + ".DoBlur");
 		Run(2);
-		Object target = Object.FindObjectOfType(typeof(GamePlayManager).Assembly.GetType(owner));
+		Object target = Target(owner);
 		Material blur = (Material)target.GetType().GetField("blurMat").GetValue(target);
 		Assert.InRange(blur.GetFloat("_Size"), 3.4f, 3.5f);
 		Call(owner + ".DoUnblur");

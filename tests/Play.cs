@@ -74,9 +74,17 @@ public abstract class Play
 	protected static void Call(string typeAndMethod, params object[] args)
 	{
 		string[] parts = typeAndMethod.Split('.');
-		System.Type type = typeof(GamePlayManager).Assembly.GetTypes().First(t => t.Name == parts[0]);
-		type.GetMethod(parts[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-			.Invoke(Object.FindObjectOfType(type), BindingFlags.DoNotWrapExceptions, null, args, null);
+		Object target = Target(parts[0]);
+		target.GetType().GetMethod(parts[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+			.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
+	}
+
+	/// <summary>
+	/// The first active component of the game's type with that name.
+	/// </summary>
+	protected static Object Target(string typeName)
+	{
+		return Object.FindObjectOfType(typeof(GamePlayManager).Assembly.GetTypes().First(t => t.Name == typeName));
 	}
 
 	protected static void Shown(string line)

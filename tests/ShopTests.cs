@@ -16,7 +16,7 @@ public class ShopTests : Play
 
 	static T Field<T>(string scene, string field)
 	{
-		MonoBehaviour owner = scene == "Menu" ? Find<NavigationMenu>() : scene == "Bus Selection" ? Find<MoveBus>() : Find<GamePlayManager>();
+		Object owner = Target(Owner(scene));
 		return (T)owner.GetType().GetField(field).GetValue(owner);
 	}
 
