@@ -31,7 +31,7 @@ public static class Program
 		}
 	}
 
-	static void Command(string[] words)
+	public static void Command(string[] words)
 	{
 		if (words.Length == 0)
 		{
@@ -50,6 +50,11 @@ public static class Program
 				break;
 			case "enter":
 				Engine.Contact(Find(words[1]), Find(words[2]));
+				break;
+			case "slide":
+				Slider slider = Find(words[1]).GetComponent<Slider>();
+				slider.value = float.Parse(words[2], CultureInfo.InvariantCulture);
+				slider.onValueChanged(slider.value);
 				break;
 			default:
 				Call(words);

@@ -52,6 +52,8 @@ public static class Scenes
 		nav.settingsBoxAnimator = Add<Animator>("Settings Box");
 		nav.soundSlider = Add<Slider>("Sound Slider", nav.settingsBoxAnimator.transform);
 		nav.musicSlider = Add<Slider>("Music Slider", nav.settingsBoxAnimator.transform);
+		nav.soundSlider.onValueChanged = nav.SetSoundLevel;
+		nav.musicSlider.onValueChanged = nav.SetMuiscLevel;
 		nav.quitPanel = Add<DOTweenAnimation>("Quit Panel");
 		nav.selectGraphicstPanel = Add<DOTweenAnimation>("Select Graphics Panel");
 		Shop(nav);

@@ -24,6 +24,8 @@ namespace UnityEngine.UI
 	public class Slider : Behaviour
 	{
 		public float value;
+		// The handler that the scene binds to On Value Changed; the host calls it after a drag.
+		public System.Action<float> onValueChanged;
 	}
 
 	public class Toggle : Behaviour

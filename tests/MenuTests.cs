@@ -58,10 +58,8 @@ public class MenuTests : Play
 		Run(0.04f);
 		Assert.True(nav.settingsBoxAnimator.GetBool("Show Settings box"));
 		Assert.True(nav.blurMat.GetFloat("_Size") > 1);
-		nav.soundSlider.value = 0.4f;
-		nav.SetSoundLevel(0.4f);
-		nav.musicSlider.value = 0.2f;
-		nav.SetMuiscLevel(0.2f);
+		Program.Command(new[] { "slide", "Sound Slider", "0.4" });
+		Program.Command(new[] { "slide", "Music Slider", "0.2" });
 		Assert.Equal(0.4f, AudioListener.volume);
 		Assert.Equal(0.2f, SoundManager.instance.bgMusic.volume);
 		nav.OKForSettings();
