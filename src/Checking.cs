@@ -1,6 +1,4 @@
 using System.Collections;
-using UnityEngine;
-using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Scene change for the menu's Play button.
@@ -8,11 +6,10 @@ using UnityEngine.SceneManagement;
 public static class Checking
 {
 	/// <summary>
-	/// Waits 0.8 s of real time, as every other scene change does, then loads the scene.
+	/// The menu's own scene change: 0.8 s of real time, then the scene that it preloads.
 	/// </summary>
 	public static IEnumerator WaitAndDo(string sceneName)
 	{
-		yield return new WaitForSecondsRealtime(0.8f);
-		SceneManager.LoadScene(sceneName);
+		return NavigationMenu.instance.LoadThisLevel(sceneName);
 	}
 }

@@ -280,7 +280,7 @@ public class NavigationMenu : MonoBehaviour
     }
 
     /// <summary>
-    /// The fade trigger gets 0.8 s of real time to play before the scene loads.
+    /// The fade trigger gets 0.8 s of real time to play before the preloaded scene is let through.
     /// </summary>
     public void Play()
     {	
@@ -292,11 +292,8 @@ public class NavigationMenu : MonoBehaviour
     public IEnumerator LoadThisLevel(string levelName)
     {
         yield return new WaitForSecondsRealtime(0.8f);
-        SceneManager.LoadScene(levelName);
-        if (ao.progress == 0.9f)
-        {
-            ao.allowSceneActivation = true;
-        }
+        // A LoadScene here would force the held preload through and then load the scene again.
+        ao.allowSceneActivation = true;
 
     }
 
