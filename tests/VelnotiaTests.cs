@@ -60,6 +60,11 @@ public class VelnotiaTests : Play
 		spline.AddCurve();
 		Assert.Equal(2, spline.CurveCount);
 		Assert.Equal(new[] { 4f, 5f, 6f, 7f }, spline.points.Skip(3).Select(p => p.x));
+		// The second half of t runs over the added curve.
+		spline.points[6] = new Vector3(7, 3, 0);
+		Near(spline.transform.TransformPoint(new Vector3(7, 3, 0)), spline.GetPoint(1));
+		Near(spline.transform.TransformPoint(Bezier.GetPoint(spline.points[3], spline.points[4], spline.points[5], spline.points[6], 0.5f)), spline.GetPoint(0.75f));
+		Near(spline.transform.TransformPoint(new Vector3(3, 9, 0)) - spline.transform.position, spline.GetVelocity(1));
 	}
 
 	[Fact]

@@ -105,12 +105,23 @@ namespace Velnotia
 			};
 		}
 
+		/// <summary>
+		/// t runs over the whole spline: each curve takes an equal share of it, from its first point.
+		/// </summary>
 		public Vector3 GetPoint (float t) {
-			return transform.TransformPoint(Bezier.GetPoint(points[0], points[1], points[2], points[3], t));
+			t = Mathf.Clamp01(t) * CurveCount;
+			int i = Math.Min((int)t, CurveCount - 1);
+			t -= i;
+			i *= 3;
+			return transform.TransformPoint(Bezier.GetPoint(points[i], points[i + 1], points[i + 2], points[i + 3], t));
 		}
 
 		public Vector3 GetVelocity (float t) {
-			return transform.TransformPoint(Bezier.GetFirstDerivative(points[0], points[1], points[2], points[3], t)) - transform.position;
+			t = Mathf.Clamp01(t) * CurveCount;
+			int i = Math.Min((int)t, CurveCount - 1);
+			t -= i;
+			i *= 3;
+			return transform.TransformPoint(Bezier.GetFirstDerivative(points[i], points[i + 1], points[i + 2], points[i + 3], t)) - transform.position;
 		}
 
 		public Vector3 GetDirection (float t) {
