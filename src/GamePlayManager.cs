@@ -391,8 +391,9 @@ public class GamePlayManager : MonoBehaviour
 		options.resultCallback = AdCallbackhanler;
 		if (Heyzap.HZIncentivizedAd.IsAvailable())
 		{
-			// The listener shows the ad once when it reports available; heyzaponce is never reset
-			// here, so later reports of availability do not show it again.
+			// The listener shows the ad once when it reports available; heyzaponce is reset for each
+			// request, so later reports of availability do not show it again.
+			heyzaponce = false;
 			Heyzap.HZIncentivizedAd.AdDisplayListener listen = delegate (string state, string tag) {
 				if (state.Equals("available") && !heyzaponce)
 				{

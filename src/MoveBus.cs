@@ -584,7 +584,8 @@ public class MoveBus : MonoBehaviour {
 
 
 			// heyzaponce stops the "available" callback from showing the ad more than once across
-			// repeated fetches.
+			// repeated fetches; each request starts it afresh.
+			heyzaponce = false;
 			HZIncentivizedAd.AdDisplayListener listener = delegate(string state,string tag) {
 				if (state.Equals("available") && heyzaponce == false) {
 					HZIncentivizedAd.Show ();

@@ -359,14 +359,14 @@ public class NavigationMenu : MonoBehaviour
 
     /// <summary>
     /// Providers are tried in order: Heyzap, then Unity Ads, then AdMob, else the not-available
-    /// message. Heyzap shows from its listener on the "available" state, at most once per menu
-    /// lifetime, since heyzaponce is only ever set true.
+    /// message. Heyzap shows from its listener on the "available" state, at most once per request.
     /// </summary>
     public void ViewAd()
     {
         string placementId = "rewardedVideo";
         var options = new ShowOptions { resultCallback = AdCallbackhanler };
         if (HZIncentivizedAd.IsAvailable()){
+            heyzaponce = false;
             HZIncentivizedAd.AdDisplayListener listener = delegate(string state, string tag) {
                 if (state.Equals("available") && !heyzaponce){
                     HZIncentivizedAd.Show();

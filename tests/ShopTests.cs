@@ -101,7 +101,7 @@ public class ShopTests : Play
 
 	/// <summary>
 	/// Without Unity Ads: AdMob's video where one is ready, then Heyzap's, fetched by the first
-	/// call and shown once, then none.
+	/// call and shown once a request, then none until the next fetch.
 	/// </summary>
 	[Theory]
 	[InlineData("Menu")]
@@ -119,9 +119,10 @@ public class ShopTests : Play
 		Assert.Equal(1000, PlayerPrefs.GetInt("Cash"));
 		Assert.False(Field<Animator>(scene, "adsNotAvailable").GetBool("Show Level Locked"));
 		Call(Owner(scene) + ".ViewAd");
-		Call(Owner(scene) + ".ViewAd");
 		Assert.Equal(1000, PlayerPrefs.GetInt("Cash"));
 		Assert.True(Field<Animator>(scene, "adsNotAvailable").GetBool("Show Level Locked"));
 		Assert.True(SoundManager.instance.error.isPlaying);
+		Call(Owner(scene) + ".ViewAd");
+		Assert.Equal(1500, PlayerPrefs.GetInt("Cash"));
 	}
 }
