@@ -238,7 +238,9 @@ public class MoveBus : MonoBehaviour {
 			rb1.isKinematic = false;
 			rb2.isKinematic = false;
 			rb3.isKinematic = false;
-			// Whichever comes first, the 4 s brake here or the trigger, ends the drive.
+			// Whichever comes first, the 4 s brake here or the trigger, ends the drive; the last
+			// drive's brake, still due after its trigger, must not end this one.
+			CancelInvoke ("StopBus");
 			Invoke ("StopBus", 4f);
 
 
@@ -308,6 +310,7 @@ public class MoveBus : MonoBehaviour {
 
 			CheckBusStatus (busIndex);
 
+			CancelInvoke ("StopBus");
 			Invoke ("StopBus", 4f);
 
 		}//if (!canNotClick) {

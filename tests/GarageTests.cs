@@ -65,6 +65,24 @@ public class GarageTests : Play
 		Assert.Equal(2, garage.busIndex);
 	}
 
+	[Theory]
+	[InlineData("MoveBus2")]
+	[InlineData("MoveBackBus")]
+	public void ATapSoonAfterAnArrivalIsNotStoppedByTheLastDrivesBrake(string move)
+	{
+		Open("Bus Selection");
+		MoveBus garage = Find<MoveBus>();
+		Call("MoveBus." + move);
+		Run(2);
+		Engine.Contact(Obj("Bus 1"), Obj("Garage Trigger"));
+		Call("MoveBus." + move);
+		Run(2.5f);
+		Assert.True(garage.move.GetComponent<RCC_UIController>().pressing);
+		Assert.False(garage.handBrake.GetComponent<RCC_UIController>().pressing);
+		Run(1.6f);
+		Assert.True(garage.handBrake.GetComponent<RCC_UIController>().pressing);
+	}
+
 	[Fact]
 	public void BuyingBusesStoresThemAndTakesTheirPrice()
 	{
