@@ -391,8 +391,8 @@ public class GamePlayManager : MonoBehaviour
 		options.resultCallback = AdCallbackhanler;
 		if (Heyzap.HZIncentivizedAd.IsAvailable())
 		{
-			// The listener shows the ad once when it reports available; heyzaponce is reset for each
-			// request, so later reports of availability do not show it again.
+			// The listener shows the ad once a request, when it reports available; later reports of
+			// availability do not show it again until the next request resets heyzaponce.
 			heyzaponce = false;
 			Heyzap.HZIncentivizedAd.AdDisplayListener listen = delegate (string state, string tag) {
 				if (state.Equals("available") && !heyzaponce)
