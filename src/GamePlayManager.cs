@@ -388,7 +388,7 @@ public class GamePlayManager : MonoBehaviour
 	{
 		var zoneId = "rewardedVideo";
 		ShowOptions options = new ShowOptions();
-		options.resultCallback = AdCallbackhanler;
+		options.resultCallback = AdCallbackHandler;
 		if (Heyzap.HZIncentivizedAd.IsAvailable())
 		{
 			// The listener shows the ad once a request, when it reports available; later reports of
@@ -442,7 +442,7 @@ public class GamePlayManager : MonoBehaviour
 		Heyzap.HZIncentivizedAd.Fetch();
 	}
 
-	private void AdCallbackhanler(ShowResult result)
+	private void AdCallbackHandler(ShowResult result)
 	{
 		switch (result)
 		{

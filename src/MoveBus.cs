@@ -580,7 +580,7 @@ public class MoveBus : MonoBehaviour {
 		// shows the not-available notice.
 		string zoneID = "rewardedVideo";
 		ShowOptions options = new ShowOptions ();
-		options.resultCallback = AdCallbackhanler;
+		options.resultCallback = AdCallbackHandler;
 
 		if (HZIncentivizedAd.IsAvailable ()) {
 
@@ -659,7 +659,7 @@ public class MoveBus : MonoBehaviour {
 	/// <summary>
 	/// Unity Ads result: only Finished pays out; Skipped gives nothing and shows no error.
 	/// </summary>
-	void AdCallbackhanler(ShowResult result){
+	void AdCallbackHandler(ShowResult result){
 
 
 		switch (result) {
@@ -687,7 +687,7 @@ public class MoveBus : MonoBehaviour {
 
 
 
-	}//void AdCallbackhanler(ShowResult result){
+	}//void AdCallbackHandler(ShowResult result){
 
 
 

@@ -364,7 +364,7 @@ public class NavigationMenu : MonoBehaviour
     public void ViewAd()
     {
         string placementId = "rewardedVideo";
-        var options = new ShowOptions { resultCallback = AdCallbackhanler };
+        var options = new ShowOptions { resultCallback = AdCallbackHandler };
         if (HZIncentivizedAd.IsAvailable()){
             heyzaponce = false;
             HZIncentivizedAd.AdDisplayListener listener = delegate(string state, string tag) {
@@ -403,7 +403,7 @@ public class NavigationMenu : MonoBehaviour
     /// <summary>
     /// Unity Ads result: only a finished video pays out. A skip gives nothing and shows no message.
     /// </summary>
-    void AdCallbackhanler(ShowResult result)
+    void AdCallbackHandler(ShowResult result)
     {
         switch (result)
         {
