@@ -11,7 +11,7 @@ public class TimerScript : MonoBehaviour
 	public bool isTimeStarted;
 	public Image timersBG;
 	public float convertedTime;
-	bool cooroutineStopped;
+	bool tickWaiting;
 	public static TimerScript instance;
 	public float[] LevelTimers;
 	public AudioSource beepSound;
@@ -34,9 +34,9 @@ public class TimerScript : MonoBehaviour
 
 	void Update()
 	{
-            // cooroutineStopped stays set while a tick is waiting, so only one Timer coroutine
+            // tickWaiting stays set while a tick is waiting, so only one Timer coroutine
             // runs at a time.
-            if (isTimeStarted && !cooroutineStopped)
+            if (isTimeStarted && !tickWaiting)
             {
                 StartCoroutine(Timer());
             }
@@ -55,7 +55,7 @@ public class TimerScript : MonoBehaviour
 	{
 		if(isTimeStarted)
 		{
-			cooroutineStopped = true;
+			tickWaiting = true;
 			yield return new WaitForSecondsRealtime(1);
 			timersBG.fillAmount -= convertedTime;
 			time--;
@@ -65,7 +65,7 @@ public class TimerScript : MonoBehaviour
 			beepStarted = true;
 			StartBeep();
 		}
-			cooroutineStopped = false;
+			tickWaiting = false;
 		}
 	}
 
